@@ -56,6 +56,7 @@ namespace Seym
                     ((ToggleButton)BoyutDegistirPanel.Children[2 - i]).IsChecked = true;
             }
             _seciliBuyukluk = _ayarlar.SeciliBoyut;
+            OyuncuAdi.Text = _ayarlar.OyuncuAdi;
             SiralamaListesi.ItemsSource = new List<SiralamaOgesi>();
             KutuTutucu.KutucukCesitSayisi = _ayarlar.RenkSayisi;
             KutuTutucu.KutucukBoyutu = _ayarlar.KutucukBoyutu;
@@ -249,6 +250,9 @@ namespace Seym
                 _ayarlar.Save();
                 IlkDurum();
             }
+            // Only the current size's button stays checked, also after a click that unchecked it.
+            foreach (ToggleButton t in BoyutDegistirPanel.Children)
+                t.IsChecked = (byte)t.Tag == _seciliBuyukluk;
         }
         #endregion
 

@@ -272,8 +272,8 @@ namespace Seym.Kontroller
                 for (int x = 0; x < _buyukluk.Genislik; x++)
                 {
                     kolon = new StackPanel();
-                    // Each tile takes its size plus the spacing on both sides. With 34 and 1 that
-                    // is 36 per tile, matching the Margin in Kutucuk.xaml.
+                    // Each tile takes its size plus the spacing on both sides. The tiles are given
+                    // this same size and spacing below, so with 34 and 1 that is 36 per tile.
                     kolon.Height = (KutucukBoyutu.Height + KutucukBosluk * 2) * _buyukluk.Yukseklik;
                     for (int y = 0; y < _buyukluk.Yukseklik; y++)
                     {
@@ -289,6 +289,9 @@ namespace Seym.Kontroller
                         RenkSayisi[k.Tur]++;
                         kutucuk = new Kutucuk();
                         kutucuk.Koordinat = k;
+                        kutucuk.Width = KutucukBoyutu.Width;
+                        kutucuk.Height = KutucukBoyutu.Height;
+                        kutucuk.Margin = new System.Windows.Thickness(KutucukBosluk);
                         kutucuk.Cursor = Cursors.Hand;
                         kutucuk.MouseLeftButtonUp += kutu_MouseLeftButtonUp;
                         kolon.Children.Add(kutucuk);
