@@ -240,6 +240,12 @@ namespace Seym.Kontroller
 
                 // Makes every Koordinat match its panel index again after the reinsertion.
                 KoordinatDuzenle();
+
+                // The selection's coordinates point at other tiles now, so it is dropped.
+                TumKutulariSifirla();
+                _secililer.Clear();
+                SeciliPuan = 0;
+                OnSecimDegisti();
             }
 
             return puan;
