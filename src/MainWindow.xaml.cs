@@ -366,6 +366,9 @@ namespace Seym
             // the list shown.
             File.Delete(Yardimci.SiralamaDosyasiYolu);
             SiralamaListesi.ItemsSource = null;
+            // The query would still read the deleted document, so it is rebuilt on the new empty
+            // file.
+            SiralamalariYukle();
         }
         private void NewGameCommand_Executed(object sender, ExecutedRoutedEventArgs e)
         {
@@ -386,6 +389,9 @@ namespace Seym
             // The language is reloaded before IlkDurum, so the rebuilt board and counters appear
             // with the new settings already applied.
             DilAyarla();
+            // The size names were added as texts, so they are replaced with the new language's.
+            for (byte i = 0; i < Boyut.Boyutlar.Length; ++i)
+                Buyukluk.Items[i] = _langRes[Boyut.Boyutlar[i].Etiket];
             IlkDurum();
             SeceneklerPenceresi(false);
         }
