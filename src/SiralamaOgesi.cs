@@ -84,6 +84,7 @@ namespace Seym
                 Puan = puan,
                 KalanKutu = kalan,
                 Tarih = DateTime.Now,
+                Kombo = kombo,
                 RenkSayisi = renkSayisi
             };
         }
