@@ -293,19 +293,19 @@ namespace Seym
             // is not reset.
             Int32 i = 1;
 
-            List<a<Int32, String, Int32, DateTime>> items = _siralamalar.Select(s => new a<Int32, String, Int32, DateTime>(0, "", 0, DateTime.Now)).ToList();
+            List<SiralamaSatiri> items = _siralamalar.Select(s => new SiralamaSatiri(0, "", 0, DateTime.Now)).ToList();
             switch (Kriter.SelectedIndex)
             {
                 case 0:
                     items = (from s in _siralamalar
                              orderby s.Puan descending
-                             select new a<Int32, String, Int32, DateTime>(i++, s.Ad, s.Puan, s.Tarih)).Take(9).ToList();
+                             select new SiralamaSatiri(i++, s.Ad, s.Puan, s.Tarih)).Take(9).ToList();
                     SiralamaKriteriBaslik.Text = (String)_langRes["Puan"];
                     break;
                 case 1:
                     items = (from s in _siralamalar
                              orderby s.Kombo descending
-                             select new a<Int32, String, Int32, DateTime>(i++, s.Ad, s.Kombo, s.Tarih)).Take(9).ToList();
+                             select new SiralamaSatiri(i++, s.Ad, s.Kombo, s.Tarih)).Take(9).ToList();
                     SiralamaKriteriBaslik.Text = (String)_langRes["Kombo"]; 
                     break;
                 case 2:
@@ -313,7 +313,7 @@ namespace Seym
                     // two.
                     items = (from s in _siralamalar
                              orderby s.KalanKutu ascending
-                             select new a<Int32, String, Int32, DateTime>(i++, s.Ad, s.KalanKutu, s.Tarih)).Take(9).ToList();
+                             select new SiralamaSatiri(i++, s.Ad, s.KalanKutu, s.Tarih)).Take(9).ToList();
                     SiralamaKriteriBaslik.Text = (String)_langRes["Kalan Kutu"]; 
                     break;
             }

@@ -1,22 +1,24 @@
+using System;
+
 namespace Seym
 {
     /// <summary>
     /// One row of the score list: rank, name, value and date. The list has no item template, so
     /// ToString is what the player sees.
     /// </summary>
-    public class a<T1, T2, T3, T4>
+    public class SiralamaSatiri
     {
-        private T1 _sira;
-        private T2 _ad;
-        private T3 _deger;
+        private int _sira;
+        private string _ad;
+        private int _deger;
 
-        public T4 Tarih
+        public DateTime Tarih
         {
             get;
             private set;
         }
 
-        public a(T1 sira, T2 ad, T3 deger, T4 tarih)
+        public SiralamaSatiri(int sira, string ad, int deger, DateTime tarih)
         {
             _sira = sira;
             _ad = ad;
