@@ -90,7 +90,7 @@ namespace Seym
             AltBilgi.Children.Clear();
             TextBlock tb;
             // Colours are numbered from 1 to RenkSayisi, and colour i is shown by child i - 1.
-            // RenkSaayaclariGuncelle relies on this same mapping.
+            // RenkSayaclariGuncelle relies on this same mapping.
             for (byte i = 1; i <= _ayarlar.RenkSayisi; ++i)
             {
                 tb = new TextBlock();
