@@ -293,7 +293,7 @@ namespace Seym
             // is not reset.
             Int32 i = 1;
 
-            List<SiralamaSatiri> items = _siralamalar.Select(s => new SiralamaSatiri(0, "", 0, DateTime.Now)).ToList();
+            List<SiralamaSatiri> items = new List<SiralamaSatiri>();
             switch (Kriter.SelectedIndex)
             {
                 case 0:
